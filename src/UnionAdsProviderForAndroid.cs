@@ -1,0 +1,442 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// 穿山甲广告实现类（android）
+/// </summary>
+class UnionAdsProviderForAndroid : IAdsProvider
+{
+
+    /// <summary>
+    /// Stays null until the Pangle init callback runs; every accessor below must tolerate null
+    /// until then.
+    /// </summary>
+    private UnionAdMgr unionAdMger;
+    /// <summary>
+    /// Pangle reports reward-video events through this one handler, distinguished only by the msg
+    /// string, so these literals must match what UnionAdMgr raises.
+    /// </summary>
+    public void UnionRewardAdHandlerLoaded(int code, string msg)
+    {
+        if (msg == "onAdFailedToLoad")
+        {
+            // A failed load returns to readyLoading so the next RewardUpdate tick requests a new
+            // ad.
+            this.CurrentRewardState = AdsLoadingState.readyLoading ;
+        }
+        else if (msg == "onAdLoaded")
+        {
+            this.CurrentRewardState = AdsLoadingState.loadingSuccess;
+        }
+        else if (msg == "onRewarded")//激励视频成功播放达到完成条件
+        {
+            // Recorded for the log on close only; the reward callback below runs on close whether
+            // or not this was set.
+            revicerReward = true;
+        }
+        else if (msg == "onAdClosed")//关闭激励视频，该使用者广告自渲染场景下指用户点击关闭按钮关闭广告
+        {
+            Debug.LogError("关闭了 {" + revicerReward.ToString() + "}");
+            // Reset before disposing so the polling loop loads a fresh ad for the next show.
+            this.CurrentRewardState = AdsLoadingState.readyLoading;
+            UnionAdMgr  _adMgr = this.GetUnionAds();
+            if (_adMgr != null)
+            {
+                _adMgr.DisposeRewardAds();
+            }
+
+                // The manager-wide rewardAction runs only when a per-call callback was also set,
+                // so a close with no pending request grants nothing.
+                if (this.rewardActon != null)
+                {
+                    this.rewardActon();
+                  
+                if (this.adsManager.rewardAction!=null)
+                {
+                    this.adsManager.rewardAction();
+                }
+                }
+            // Cleared after the close so a later close event cannot grant the same reward twice.
+            rewardActon = null;
+
+        }
+        else if (msg == "OnVideoError")
+        {
+            // Dispose the errored ad and reset so polling retries the load.
+            this.CurrentRewardState = AdsLoadingState.readyLoading;
+            UnionAdMgr _fullScreenVideoAdMgr = this.GetUnionAds();
+            if (_fullScreenVideoAdMgr != null)
+            {
+                _fullScreenVideoAdMgr.DisposeRewardAds();
+            }
+
+        }
+
+    }
+    /// <summary>
+    /// Full-screen video events arrive here, keyed by msg like the reward handler.
+    /// </summary>
+    public void FullScreenVideoAdLoaded(int code, string msg)
+    {
+
+        if (msg == "OnFullScreenVideoCached")
+        {
+            this.CurrentFullRewardState = AdsLoadingState.loadingSuccess;
+ 
+        }
+        else if (msg == "OnFullScreenVideoError")
+        {
+            this.CurrentFullRewardState = AdsLoadingState.readyLoading;
+            UnionAdMgr _fullScreenVideoAdMgr = this.GetUnionAds();
+            if (_fullScreenVideoAdMgr != null)
+            {
+                _fullScreenVideoAdMgr.DisposeFullScreenVideoAd();
+            }
+
+        }
+        else if (msg == "onAdClosed")
+        {
+            this.CurrentFullRewardState = AdsLoadingState.readyLoading;
+            UnionAdMgr _fullScreenVideoAdMgr = this.GetUnionAds();
+            if (_fullScreenVideoAdMgr != null)
+            {
+                _fullScreenVideoAdMgr.DisposeFullScreenVideoAd();
+            }
+        }
+
+    }
+    /// <summary>
+    /// A loaded banner is shown at once, before the state and listener are updated.
+    /// </summary>
+    public void BannerAdsLoaded(int code, string msg)
+    {
+        if (msg == "OnNativeAdError")
+        {
+            this.CurrentAdsBannerState = AdsLoadingState.readyLoading;
+        }
+        else if (msg == "OnNativeAdLoad")
+        {
+            ShowBannerAd();
+            this.CurrentAdsBannerState = AdsLoadingState.loadingSuccess;
+           if (this.bannerLoaded!=null)
+            {
+                this.bannerLoaded("OnNativeAdLoad");
+            
+            }
+ 
+        }
+        else if (msg == "BannerOnAdClose")
+        {
+            this.CurrentAdsBannerState = AdsLoadingState.readyLoading;
+        }
+
+    }
+
+
+    /// <summary>
+    /// Starts SDK initialization immediately; the provider is unusable until InitUnionSDK has run.
+    /// </summary>
+    public UnionAdsProviderForAndroid(AdsManager manager)
+    {
+        this.adsManager = manager;
+        GetUnionAds();
+
+    }
+
+    /// <summary>
+    /// Returns null while init is pending; each call before the callback asks the SDK to initialize
+    /// again.
+    /// </summary>
+    private UnionAdMgr GetUnionAds()
+    {
+        if (unionAdMger == null)
+        {
+            ByteDance.Union.Pangle.InitializeSDK(InitUnionSDK);
+         
+        }
+        return unionAdMger;
+
+    }
+
+    /// <summary>
+    /// Ad unit IDs must be assigned before any load call, and handlers subscribed before loads can
+    /// raise events.
+    /// </summary>
+    public void InitUnionSDK(bool success, string message)
+    {
+        unionAdMger = UnionAdMgr.Instance();
+        unionAdMger.FullScreenVideoID = AdsUnitConstDefines.UNION_FullScreenVideoID_ANDROID;
+        unionAdMger.RewardAdID = AdsUnitConstDefines.UNION_RewardAdID_ANDROID;
+        unionAdMger.BannerAdID = AdsUnitConstDefines.UNION_BannerAdID_ANDROID;
+        unionAdMger.SlotID= AdsUnitConstDefines.UNION_SplashAdID_ANDROID;
+        unionAdMger.unionFullScreenHandler += FullScreenVideoAdLoaded;
+        unionAdMger.unionRewardAdHandler += this.UnionRewardAdHandlerLoaded;
+        unionAdMger.unionAdbannerHandler += this.BannerAdsLoaded;
+        // All three states start at readyLoading so the first polling tick begins loading.
+        this.CurrentRewardState = AdsLoadingState.readyLoading;
+        this.CurrentFullRewardState = AdsLoadingState.readyLoading;
+        this.CurrentAdsBannerState = AdsLoadingState.readyLoading;
+
+        // The splash ad is requested as soon as the SDK is ready.
+        this.ShowSplashAdsProvider();
+    }
+
+    /// <summary>
+    /// Only the reward video is polled; full-screen and banner loading run only when their update
+    /// methods are called elsewhere.
+    /// </summary>
+    public void Update()
+    {
+        this.RewardUpdate();
+    }
+
+
+    public void RewardUpdate()
+    {
+
+        // Acts only in readyLoading; loading and loadingSuccess wait for a callback to move the
+        // state back.
+        if (this.CurrentRewardState == AdsLoadingState.readyLoading)
+        {
+            UnionAdMgr _unionAdMger = this.GetUnionAds();
+            if (_unionAdMger != null)
+            {
+
+                if (_unionAdMger.RewardADReady())
+                {
+                    this.CurrentRewardState = AdsLoadingState.loadingSuccess;
+                }
+                else
+                {
+                    // Set to loading before the request so the next tick does not issue a
+                    // duplicate load.
+                    this.CurrentRewardState = AdsLoadingState.loading;
+                    _unionAdMger.LoadRewardAd();
+                }
+            }
+
+        }
+    }
+    public void FullVideoUpdate()
+    {
+
+        if (this.currentFullRewardState == AdsLoadingState.readyLoading)
+        {
+            UnionAdMgr _unionAdMger = this.GetUnionAds();
+            if (_unionAdMger != null)
+            {
+
+                if (_unionAdMger.FullScreeVideoReady())
+                {
+                    this.currentFullRewardState = AdsLoadingState.loadingSuccess;
+                }
+                else
+                {
+                    this.currentFullRewardState = AdsLoadingState.loading;
+                    _unionAdMger.LoadFullScreenVideoAd();
+                }
+            }
+        }
+
+    }
+
+
+    private Action rewardActon;
+    private bool revicerReward;
+
+    #region 旧版的横栏广告对接
+    /// <summary>
+    /// The setter replaces the listener only when one is already set, so it can never assign the
+    /// first one.
+    /// </summary>
+    public Action<string> OnBannerAdReady
+    {
+        get => bannerLoaded;
+        set
+        {
+            if (bannerLoaded != null)
+            {
+                bannerLoaded = value;
+            }
+        }
+    }
+
+    public Action<string> bannerLoaded;
+
+    public AdsManager adsManager;
+
+    #region 该变量作用状态管理广告加载状态(打包旧版本)
+    private AdsLoadingState currentRewardState;
+    private AdsLoadingState currentFullRewardState;
+    private AdsLoadingState currentAdsBannerState;
+
+    public AdsLoadingState CurrentFullRewardState { get => currentFullRewardState; set => currentFullRewardState = value; }
+    public AdsLoadingState CurrentRewardState { get => currentRewardState; set => currentRewardState = value; }
+    public AdsLoadingState CurrentAdsBannerState { get => currentAdsBannerState; set => currentAdsBannerState = value; }
+    #endregion
+    public void BannerAdsUpdate()
+    {
+        if (this.CurrentAdsBannerState == AdsLoadingState.readyLoading)
+        {
+            UnionAdMgr _uniononAdMger = this.GetUnionAds();
+            if (_uniononAdMger != null)
+            {
+
+                if (_uniononAdMger.BannerAdsReady())
+                {
+                    this.CurrentAdsBannerState = AdsLoadingState.loadingSuccess;
+                }
+                else
+                {
+                    this.CurrentAdsBannerState = AdsLoadingState.loading;
+                    _uniononAdMger.LoadNativeNannerAd();
+                }
+            }
+        }
+    }
+
+    public bool bannerAdEnabled;
+    public bool BannerAdEnabled
+    {
+        get
+        {
+            return bannerAdEnabled;
+        }
+        set
+        {
+            bannerAdEnabled = value;
+        }
+    }
+
+    public bool interstitialAdEnabled;
+    /// <summary>
+    /// The getter always returns true; the stored flag is written but never read here.
+    /// </summary>
+    public bool InterstitialAdEnabled
+    {
+        get
+        {
+            return true;
+        }
+        set
+        {
+            interstitialAdEnabled = value;
+        }
+    }
+
+
+    /// <summary>
+    /// 隐藏banner
+    /// </summary>
+    public void HideBanner()
+    {
+    }
+
+    /// <summary>
+    /// 横幅广告是否准备好（旧版本打包使用）
+    /// </summary>
+    public bool IsBannerAdReady()
+    {
+        // Off mobile, banners always report not ready.
+        if (!Application.isMobilePlatform)
+            return false;
+
+        return currentAdsBannerState == AdsLoadingState.loadingSuccess;
+
+    }
+
+    /// <summary>
+    /// 插屏广告是否准备好
+    /// </summary>
+    public bool IsInterstitialAdReady()
+    {
+        // Off mobile this reports ready so flows can be exercised in the editor.
+        if (!Application.isMobilePlatform) return true;
+        UnionAdMgr _fullScreenVideoAdMgr = this.GetUnionAds();
+        if (_fullScreenVideoAdMgr != null)
+        {
+            return _fullScreenVideoAdMgr.FullScreeVideoReady();
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 激励视频是否已经准备好
+    /// </summary>
+    public bool IsRewardedVideoReady()
+    {
+        if (!Application.isMobilePlatform) return true;
+        UnionAdMgr _unionAdMger = this.GetUnionAds();
+        if (_unionAdMger != null)
+        {
+            return _unionAdMger.RewardADReady();
+        }
+        return false;
+    }
+    /// <summary>
+    /// 显示横幅
+    /// </summary>
+    public void ShowBannerAd(BannerPosition position = BannerPosition.None)
+    {
+
+        UnionAdMgr _unionAdMger = this.GetUnionAds();
+        if (_unionAdMger != null)
+        {
+            _unionAdMger.ShowNativeNannerAd();
+        }
+    }
+
+    /// <summary>
+    /// 显示插屏
+    /// </summary>
+    public void ShowInterstitialAd(string place)
+    {
+        if (!Application.isMobilePlatform) return;
+        UnionAdMgr _fullScreenVideoAdMgr = this.GetUnionAds();
+        if (_fullScreenVideoAdMgr != null)
+        {
+            _fullScreenVideoAdMgr.ShowFullScreenVideoAd();
+        }
+    }
+
+    /// <summary>
+    ///展示激励视频广告
+    /// </summary>
+    /// <param name="place"></param>
+    /// <param name="receiveRewardCallback"></param>
+    public void ShowRewardedVideo(string place, Action receiveRewardCallback)
+    {
+        // Off mobile the reward is granted at once without an ad.
+        if (!Application.isMobilePlatform)
+        {
+            receiveRewardCallback();
+            return;
+        }
+
+        // Stored until the close event; a second call before close replaces the earlier callback.
+        rewardActon = receiveRewardCallback;
+        // Reset so the close log reflects only this showing.
+        revicerReward = false;
+        UnionAdMgr _unionAdMger = this.GetUnionAds();
+        if (_unionAdMger != null)
+        {
+            _unionAdMger.ShowRewardAd();
+        }
+    }
+
+
+    public void ShowSplashAdsProvider()
+    {
+
+        if (!Application.isMobilePlatform) return;
+        UnionAdMgr _unionAdMger = this.GetUnionAds();
+        if (_unionAdMger != null)
+        {
+            _unionAdMger.LoadSplashAd();
+        }
+    }
+
+    #endregion
+
+
+}
