@@ -1,0 +1,7 @@
+/// <summary>
+/// Where a banner is placed on screen.
+/// </summary>
+public enum BannerPosition
+{
+    None
+}

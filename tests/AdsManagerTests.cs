@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Each test starts with new AdsManager and UnionAdMgr singletons, on a device, with every ad unit ID
+/// filled in, and reads what the SDK stand-in prints.
+/// </summary>
+public class AdsManagerTests
+{
+    private readonly StringWriter output = new StringWriter();
+
+    public AdsManagerTests()
+    {
+        typeof(AdsManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(UnionAdMgr).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Application.isMobilePlatform = true;
+        Time.deltaTime = 0.5f;
+        AdsUnitConstDefines.UNION_FullScreenVideoID_ANDROID = "full-screen-unit";
+        AdsUnitConstDefines.UNION_RewardAdID_ANDROID = "reward-unit";
+        AdsUnitConstDefines.UNION_BannerAdID_ANDROID = "banner-unit";
+        AdsUnitConstDefines.UNION_SplashAdID_ANDROID = "splash-unit";
+        Console.SetOut(output);
+    }
+
+    [Fact]
+    public void SdkInitCopiesTheIdsAndShowsTheSplashOnADevice()
+    {
+        _ = AdsManager.Instance;
+
+        UnionAdMgr unionAdMgr = UnionAdMgr.Instance();
+        Assert.Equal("full-screen-unit", unionAdMgr.FullScreenVideoID);
+        Assert.Equal("reward-unit", unionAdMgr.RewardAdID);
+        Assert.Equal("banner-unit", unionAdMgr.BannerAdID);
+        Assert.Equal("splash-unit", unionAdMgr.SlotID);
+        Assert.Contains("shows splash-unit", output.ToString());
+    }
+
+    [Fact]
+    public void RewardedVideoLoadsByPollingRewardsOnceOnCloseAndTheNextPollLoadsAnother()
+    {
+        AdsManager ads = AdsManager.Instance;
+        int rewards = 0;
+        int rewardActions = 0;
+        ads.rewardAction = () => rewardActions++;
+
+        Assert.False(ads.IsRewardedVideoReady());
+        ads.Update();
+        Assert.True(ads.IsRewardedVideoReady());
+
+        ads.ShowRewardedVideo("test", () => rewards++);
+        Assert.Contains("plays video reward-unit", output.ToString());
+        Assert.Equal(1, rewards);
+        Assert.Equal(1, rewardActions);
+        Assert.False(ads.IsRewardedVideoReady());
+
+        ads.Update();
+        Assert.True(ads.IsRewardedVideoReady());
+    }
+
+    [Fact]
+    public void FailedRewardedVideoLoadIsRetriedOnTheNextPoll()
+    {
+        AdsUnitConstDefines.UNION_RewardAdID_ANDROID = "";
+        AdsManager ads = AdsManager.Instance;
+
+        ads.Update();
+        Assert.False(ads.IsRewardedVideoReady());
+
+        UnionAdMgr.Instance().RewardAdID = "reward-unit";
+        ads.Update();
+        Assert.True(ads.IsRewardedVideoReady());
+    }
+
+    [Fact]
+    public void RewardIsGrantedAtOnceOffADeviceAndToAPaidPlayer()
+    {
+        AdsManager ads = AdsManager.Instance;
+        int rewards = 0;
+        int rewardActions = 0;
+        ads.rewardAction = () => rewardActions++;
+        ads.Update();
+
+        Application.isMobilePlatform = false;
+        ads.ShowRewardedVideo("test", () => rewards++);
+        Assert.Equal(1, rewards);
+
+        Application.isMobilePlatform = true;
+        ads.isBeakAds = true;
+        ads.ShowRewardedVideo("test", () => rewards++);
+        Assert.Equal(2, rewards);
+        Assert.Equal(1, rewardActions);
+        Assert.DoesNotContain("plays video", output.ToString());
+    }
+}
