@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 // Does the host's part: runs as an Android device, fills in the ad unit IDs that ship empty, runs
-// frames and shows a rewarded video.
+// frames and shows a rewarded video and an interstitial.
 Application.isMobilePlatform = true;
 AdsUnitConstDefines.UNION_FullScreenVideoID_ANDROID = "example-full-screen-video";
 AdsUnitConstDefines.UNION_BannerAdID_ANDROID = "example-banner";
@@ -10,10 +10,14 @@ AdsUnitConstDefines.UNION_SplashAdID_ANDROID = "example-splash";
 
 AdsManager ads = AdsManager.Instance;
 ads.rewardAction = () => Console.WriteLine("rewardAction ran");
+ads.InterstitialAdEnabled = true;
 
 RunFrames(30);
 Console.WriteLine("rewarded video ready: " + ads.IsRewardedVideoReady());
 ads.ShowRewardedVideo("example", () => Console.WriteLine("reward received"));
+Console.WriteLine("interstitial ready: " + ads.IsInterstitialAdReady());
+ads.ShowInterstitialAd("example");
+Console.WriteLine("interstitial shown, ready again: " + ads.IsInterstitialAdReady());
 
 static void RunFrames(int count)
 {

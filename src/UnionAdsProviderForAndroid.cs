@@ -181,13 +181,10 @@ class UnionAdsProviderForAndroid : IAdsProvider
         this.ShowSplashAdsProvider();
     }
 
-    /// <summary>
-    /// Only the reward video is polled; full-screen and banner loading run only when their update
-    /// methods are called elsewhere.
-    /// </summary>
     public void Update()
     {
         this.RewardUpdate();
+        this.FullVideoUpdate();
     }
 
 
@@ -309,14 +306,11 @@ class UnionAdsProviderForAndroid : IAdsProvider
     }
 
     public bool interstitialAdEnabled;
-    /// <summary>
-    /// The getter always returns true; the stored flag is written but never read here.
-    /// </summary>
     public bool InterstitialAdEnabled
     {
         get
         {
-            return true;
+            return interstitialAdEnabled;
         }
         set
         {

@@ -94,4 +94,24 @@ public class AdsManagerTests
         Assert.Equal(1, rewardActions);
         Assert.DoesNotContain("plays video", output.ToString());
     }
+
+    [Fact]
+    public void InterstitialIsOffByItsSwitchThenLoadsByPollingShowsAndTheNextPollLoadsAnother()
+    {
+        AdsManager ads = AdsManager.Instance;
+
+        ads.Update();
+        Assert.False(ads.IsInterstitialAdReady());
+        ads.ShowInterstitialAd("test");
+        Assert.DoesNotContain("plays video full-screen-unit", output.ToString());
+
+        ads.InterstitialAdEnabled = true;
+        Assert.True(ads.IsInterstitialAdReady());
+        ads.ShowInterstitialAd("test");
+        Assert.Contains("plays video full-screen-unit", output.ToString());
+        Assert.False(ads.IsInterstitialAdReady());
+
+        ads.Update();
+        Assert.True(ads.IsInterstitialAdReady());
+    }
 }
