@@ -112,6 +112,14 @@ public class UnionAdMgr
     {
         bannerAd?.Show(() => unionAdbannerHandler?.Invoke(0, "BannerOnAdClose"));
     }
+
+    /// <summary>
+    /// Hides the shown banner; it stays loaded, so ShowNativeNannerAd shows it again.
+    /// </summary>
+    public void HideNativeNannerAd()
+    {
+        bannerAd?.Hide();
+    }
     #endregion
 
     /// <summary>

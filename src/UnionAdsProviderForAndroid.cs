@@ -185,6 +185,10 @@ class UnionAdsProviderForAndroid : IAdsProvider
     {
         this.RewardUpdate();
         this.FullVideoUpdate();
+        if (this.BannerAdEnabled)
+        {
+            this.BannerAdsUpdate();
+        }
     }
 
 
@@ -242,16 +246,12 @@ class UnionAdsProviderForAndroid : IAdsProvider
     private bool revicerReward;
 
     #region 旧版的横栏广告对接
-    /// <summary>
-    /// The setter replaces the listener only when one is already set, so it can never assign the
-    /// first one.
-    /// </summary>
     public Action<string> OnBannerAdReady
     {
         get => bannerLoaded;
         set
         {
-            if (bannerLoaded != null)
+            if (value != null)
             {
                 bannerLoaded = value;
             }
@@ -324,6 +324,11 @@ class UnionAdsProviderForAndroid : IAdsProvider
     /// </summary>
     public void HideBanner()
     {
+        UnionAdMgr _unionAdMger = this.GetUnionAds();
+        if (_unionAdMger != null)
+        {
+            _unionAdMger.HideNativeNannerAd();
+        }
     }
 
     /// <summary>

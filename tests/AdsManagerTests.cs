@@ -114,4 +114,26 @@ public class AdsManagerTests
         ads.Update();
         Assert.True(ads.IsInterstitialAdReady());
     }
+
+    [Fact]
+    public void BannerLoadsOnlyWhenEnabledShowsAtOnceTellsItsListenerAndHidesAndShowsAgain()
+    {
+        AdsManager ads = AdsManager.Instance;
+        string heard = null;
+        ads.OnBannerAdReady = msg => heard = msg;
+
+        ads.Update();
+        Assert.DoesNotContain("banner-unit", output.ToString());
+
+        ads.BannerAdEnabled = true;
+        ads.Update();
+        Assert.Contains("shows banner-unit", output.ToString());
+        Assert.Equal("OnNativeAdLoad", heard);
+        Assert.True(ads.IsBannerAdReady());
+
+        ads.HideBanner();
+        Assert.EndsWith("hides banner-unit" + Environment.NewLine, output.ToString());
+        ads.ShowBannerAd();
+        Assert.EndsWith("shows banner-unit" + Environment.NewLine, output.ToString());
+    }
 }

@@ -1,4 +1,5 @@
-// Stand-in for one ad loaded by the Pangle ads SDK: it prints a line for each ad that it shows.
+// Stand-in for one ad loaded by the Pangle ads SDK: it prints a line for each ad that it shows or
+// hides.
 using System;
 
 namespace ByteDance.Union
@@ -30,6 +31,11 @@ namespace ByteDance.Union
         public void Show(Action onClose)
         {
             Console.WriteLine("[Pangle stand-in] shows " + codeId);
+        }
+
+        public void Hide()
+        {
+            Console.WriteLine("[Pangle stand-in] hides " + codeId);
         }
     }
 }
