@@ -3,7 +3,7 @@ using ByteDance.Union;
 using UnityEngine;
 
 /// <summary>
-/// Wraps the Pangle SDK: loads, shows and disposes each ad with the unit ID it holds, and reports
+/// Wraps the Pangle SDK: loads and shows each ad with the unit ID it holds, and reports
 /// each ad type's events on one handler as (code, msg).
 /// </summary>
 public class UnionAdMgr
