@@ -30,8 +30,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
         }
         else if (msg == "onRewarded")//激励视频成功播放达到完成条件
         {
-            // Recorded for the log on close only; the reward callback below runs on close whether
-            // or not this was set.
+            // The reward is granted on close only when this was set.
             revicerReward = true;
         }
         else if (msg == "onAdClosed")//关闭激励视频，该使用者广告自渲染场景下指用户点击关闭按钮关闭广告
@@ -45,11 +44,11 @@ class UnionAdsProviderForAndroid : IAdsProvider
                 _adMgr.DisposeRewardAds();
             }
 
-                // The manager-wide rewardAction runs only when a per-call callback was also set,
-                // so a close with no pending request grants nothing.
-                if (this.rewardActon != null)
+                // A video closed before onRewarded grants nothing; a watched one runs the per-call
+                // callback, then the manager-wide rewardAction, as for a paid player.
+                if (revicerReward)
                 {
-                    this.rewardActon();
+                    this.rewardActon?.Invoke();
                   
                 if (this.adsManager.rewardAction!=null)
                 {
@@ -58,6 +57,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
                 }
             // Cleared after the close so a later close event cannot grant the same reward twice.
             rewardActon = null;
+            revicerReward = false;
 
         }
         else if (msg == "OnVideoError")
@@ -106,7 +106,8 @@ class UnionAdsProviderForAndroid : IAdsProvider
 
     }
     /// <summary>
-    /// A loaded banner is shown at once, before the state and listener are updated.
+    /// A loaded banner is shown at once while the banner switch is on, before the state and listener
+    /// are updated.
     /// </summary>
     public void BannerAdsLoaded(int code, string msg)
     {
@@ -116,7 +117,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
         }
         else if (msg == "OnNativeAdLoad")
         {
-            ShowBannerAd();
+            if (this.BannerAdEnabled) ShowBannerAd();
             this.CurrentAdsBannerState = AdsLoadingState.loadingSuccess;
            if (this.bannerLoaded!=null)
             {
@@ -164,6 +165,8 @@ class UnionAdsProviderForAndroid : IAdsProvider
     /// </summary>
     public void InitUnionSDK(bool success, string message)
     {
+        // A failed init leaves unionAdMger null, so the next GetUnionAds asks again.
+        if (!success) return;
         unionAdMger = UnionAdMgr.Instance();
         unionAdMger.FullScreenVideoID = AdsUnitConstDefines.UNION_FullScreenVideoID_ANDROID;
         unionAdMger.RewardAdID = AdsUnitConstDefines.UNION_RewardAdID_ANDROID;
@@ -408,7 +411,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
         // Off mobile the reward is granted at once without an ad.
         if (!Application.isMobilePlatform)
         {
-            receiveRewardCallback();
+            receiveRewardCallback?.Invoke();
             return;
         }
 

@@ -22,6 +22,7 @@ public class AdsManagerTests
         AdsUnitConstDefines.UNION_RewardAdID_ANDROID = "reward-unit";
         AdsUnitConstDefines.UNION_BannerAdID_ANDROID = "banner-unit";
         AdsUnitConstDefines.UNION_SplashAdID_ANDROID = "splash-unit";
+        ByteDance.Union.PangleAd.PlayerSkips = false;
         Console.SetOut(output);
     }
 
@@ -39,7 +40,7 @@ public class AdsManagerTests
     }
 
     [Fact]
-    public void RewardedVideoLoadsByPollingRewardsOnceOnCloseAndTheNextPollLoadsAnother()
+    public void RewardedVideoLoadsByPollingRewardsOnceOnCloseTheNextPollLoadsAnotherAndASkippedOneGrantsNothing()
     {
         AdsManager ads = AdsManager.Instance;
         int rewards = 0;
@@ -58,6 +59,11 @@ public class AdsManagerTests
 
         ads.Update();
         Assert.True(ads.IsRewardedVideoReady());
+
+        ByteDance.Union.PangleAd.PlayerSkips = true;
+        ads.ShowRewardedVideo("test", () => rewards++);
+        Assert.Equal(1, rewards);
+        Assert.Equal(1, rewardActions);
     }
 
     [Fact]

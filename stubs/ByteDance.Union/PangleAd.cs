@@ -14,13 +14,21 @@ namespace ByteDance.Union
         }
 
         /// <summary>
-        /// Plays the ad as a video to its end: reports the reward when onRewarded is given, then the
-        /// close.
+        /// Set by the host: the player closes each video before its end.
+        /// </summary>
+        public static bool PlayerSkips { get; set; }
+
+        /// <summary>
+        /// Plays the ad as a video: reports the reward when onRewarded is given and the player
+        /// watches to the end, then the close.
         /// </summary>
         public void PlayVideo(Action onRewarded, Action onClose)
         {
             Console.WriteLine("[Pangle stand-in] plays video " + codeId);
-            onRewarded?.Invoke();
+            if (!PlayerSkips)
+            {
+                onRewarded?.Invoke();
+            }
             onClose();
         }
 
