@@ -24,8 +24,7 @@ public class AdsManager : IAdsProvider
                 // The instance is assigned before the provider is built because the provider's
                 // constructor keeps a reference to it.
                 instance = new AdsManager();
-            UnionAdsProviderForAndroid _UnionAdsProviderForAndroid = new UnionAdsProviderForAndroid(instance);
-                instance.SetProvider(_UnionAdsProviderForAndroid);
+                instance.SetProvider(new UnionAdsProviderForAndroid(instance));
             }
 
             return instance;
