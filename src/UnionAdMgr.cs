@@ -78,7 +78,7 @@ public class UnionAdMgr
         }, (code, message) => unionFullScreenHandler?.Invoke(code, "OnFullScreenVideoError"));
     }
 
-    public bool FullScreeVideoReady() => fullScreenVideoAd != null;
+    public bool FullScreenVideoReady() => fullScreenVideoAd != null;
 
     public void ShowFullScreenVideoAd()
     {
@@ -97,7 +97,7 @@ public class UnionAdMgr
     #endregion
 
     #region 横幅
-    public void LoadNativeNannerAd()
+    public void LoadNativeBannerAd()
     {
         Pangle.LoadAd(BannerAdID, ad =>
         {
@@ -108,15 +108,15 @@ public class UnionAdMgr
 
     public bool BannerAdsReady() => bannerAd != null;
 
-    public void ShowNativeNannerAd()
+    public void ShowNativeBannerAd()
     {
         bannerAd?.Show(() => unionAdbannerHandler?.Invoke(0, "BannerOnAdClose"));
     }
 
     /// <summary>
-    /// Hides the shown banner; it stays loaded, so ShowNativeNannerAd shows it again.
+    /// Hides the shown banner; it stays loaded, so ShowNativeBannerAd shows it again.
     /// </summary>
-    public void HideNativeNannerAd()
+    public void HideNativeBannerAd()
     {
         bannerAd?.Hide();
     }

@@ -230,7 +230,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
             if (_unionAdMger != null)
             {
 
-                if (_unionAdMger.FullScreeVideoReady())
+                if (_unionAdMger.FullScreenVideoReady())
                 {
                     this.currentFullRewardState = AdsLoadingState.loadingSuccess;
                 }
@@ -289,7 +289,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
                 else
                 {
                     this.CurrentAdsBannerState = AdsLoadingState.loading;
-                    _uniononAdMger.LoadNativeNannerAd();
+                    _uniononAdMger.LoadNativeBannerAd();
                 }
             }
         }
@@ -330,7 +330,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
         UnionAdMgr _unionAdMger = this.GetUnionAds();
         if (_unionAdMger != null)
         {
-            _unionAdMger.HideNativeNannerAd();
+            _unionAdMger.HideNativeBannerAd();
         }
     }
 
@@ -357,7 +357,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
         UnionAdMgr _fullScreenVideoAdMgr = this.GetUnionAds();
         if (_fullScreenVideoAdMgr != null)
         {
-            return _fullScreenVideoAdMgr.FullScreeVideoReady();
+            return _fullScreenVideoAdMgr.FullScreenVideoReady();
         }
         return false;
     }
@@ -384,7 +384,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
         UnionAdMgr _unionAdMger = this.GetUnionAds();
         if (_unionAdMger != null)
         {
-            _unionAdMger.ShowNativeNannerAd();
+            _unionAdMger.ShowNativeBannerAd();
         }
     }
 
