@@ -11,7 +11,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
     /// Stays null until the Pangle init callback runs; every accessor below must tolerate null
     /// until then.
     /// </summary>
-    private UnionAdMgr unionAdMger;
+    private UnionAdMgr unionAdMgr;
     /// <summary>
     /// Pangle reports reward-video events through this one handler, distinguished only by the msg
     /// string, so these literals must match what UnionAdMgr raises.
@@ -64,10 +64,10 @@ class UnionAdsProviderForAndroid : IAdsProvider
         {
             // Dispose the errored ad and reset so polling retries the load.
             this.CurrentRewardState = AdsLoadingState.readyLoading;
-            UnionAdMgr _fullScreenVideoAdMgr = this.GetUnionAds();
-            if (_fullScreenVideoAdMgr != null)
+            UnionAdMgr _unionAdMgr = this.GetUnionAds();
+            if (_unionAdMgr != null)
             {
-                _fullScreenVideoAdMgr.DisposeRewardAds();
+                _unionAdMgr.DisposeRewardAds();
             }
 
         }
@@ -150,12 +150,12 @@ class UnionAdsProviderForAndroid : IAdsProvider
     /// </summary>
     private UnionAdMgr GetUnionAds()
     {
-        if (unionAdMger == null)
+        if (unionAdMgr == null)
         {
             ByteDance.Union.Pangle.InitializeSDK(InitUnionSDK);
          
         }
-        return unionAdMger;
+        return unionAdMgr;
 
     }
 
@@ -165,16 +165,16 @@ class UnionAdsProviderForAndroid : IAdsProvider
     /// </summary>
     public void InitUnionSDK(bool success, string message)
     {
-        // A failed init leaves unionAdMger null, so the next GetUnionAds asks again.
+        // A failed init leaves unionAdMgr null, so the next GetUnionAds asks again.
         if (!success) return;
-        unionAdMger = UnionAdMgr.Instance();
-        unionAdMger.FullScreenVideoID = AdsUnitConstDefines.UNION_FullScreenVideoID_ANDROID;
-        unionAdMger.RewardAdID = AdsUnitConstDefines.UNION_RewardAdID_ANDROID;
-        unionAdMger.BannerAdID = AdsUnitConstDefines.UNION_BannerAdID_ANDROID;
-        unionAdMger.SlotID= AdsUnitConstDefines.UNION_SplashAdID_ANDROID;
-        unionAdMger.unionFullScreenHandler += FullScreenVideoAdLoaded;
-        unionAdMger.unionRewardAdHandler += this.UnionRewardAdHandlerLoaded;
-        unionAdMger.unionAdbannerHandler += this.BannerAdsLoaded;
+        unionAdMgr = UnionAdMgr.Instance();
+        unionAdMgr.FullScreenVideoID = AdsUnitConstDefines.UNION_FullScreenVideoID_ANDROID;
+        unionAdMgr.RewardAdID = AdsUnitConstDefines.UNION_RewardAdID_ANDROID;
+        unionAdMgr.BannerAdID = AdsUnitConstDefines.UNION_BannerAdID_ANDROID;
+        unionAdMgr.SlotID= AdsUnitConstDefines.UNION_SplashAdID_ANDROID;
+        unionAdMgr.unionFullScreenHandler += FullScreenVideoAdLoaded;
+        unionAdMgr.unionRewardAdHandler += this.UnionRewardAdHandlerLoaded;
+        unionAdMgr.unionAdbannerHandler += this.BannerAdsLoaded;
         // All three states start at readyLoading so the first polling tick begins loading.
         this.CurrentRewardState = AdsLoadingState.readyLoading;
         this.CurrentFullRewardState = AdsLoadingState.readyLoading;
@@ -202,11 +202,11 @@ class UnionAdsProviderForAndroid : IAdsProvider
         // state back.
         if (this.CurrentRewardState == AdsLoadingState.readyLoading)
         {
-            UnionAdMgr _unionAdMger = this.GetUnionAds();
-            if (_unionAdMger != null)
+            UnionAdMgr _unionAdMgr = this.GetUnionAds();
+            if (_unionAdMgr != null)
             {
 
-                if (_unionAdMger.RewardADReady())
+                if (_unionAdMgr.RewardADReady())
                 {
                     this.CurrentRewardState = AdsLoadingState.loadingSuccess;
                 }
@@ -215,7 +215,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
                     // Set to loading before the request so the next tick does not issue a
                     // duplicate load.
                     this.CurrentRewardState = AdsLoadingState.loading;
-                    _unionAdMger.LoadRewardAd();
+                    _unionAdMgr.LoadRewardAd();
                 }
             }
 
@@ -226,18 +226,18 @@ class UnionAdsProviderForAndroid : IAdsProvider
 
         if (this.currentFullRewardState == AdsLoadingState.readyLoading)
         {
-            UnionAdMgr _unionAdMger = this.GetUnionAds();
-            if (_unionAdMger != null)
+            UnionAdMgr _unionAdMgr = this.GetUnionAds();
+            if (_unionAdMgr != null)
             {
 
-                if (_unionAdMger.FullScreenVideoReady())
+                if (_unionAdMgr.FullScreenVideoReady())
                 {
                     this.currentFullRewardState = AdsLoadingState.loadingSuccess;
                 }
                 else
                 {
                     this.currentFullRewardState = AdsLoadingState.loading;
-                    _unionAdMger.LoadFullScreenVideoAd();
+                    _unionAdMgr.LoadFullScreenVideoAd();
                 }
             }
         }
@@ -278,18 +278,18 @@ class UnionAdsProviderForAndroid : IAdsProvider
     {
         if (this.CurrentAdsBannerState == AdsLoadingState.readyLoading)
         {
-            UnionAdMgr _uniononAdMger = this.GetUnionAds();
-            if (_uniononAdMger != null)
+            UnionAdMgr _unionAdMgr = this.GetUnionAds();
+            if (_unionAdMgr != null)
             {
 
-                if (_uniononAdMger.BannerAdsReady())
+                if (_unionAdMgr.BannerAdsReady())
                 {
                     this.CurrentAdsBannerState = AdsLoadingState.loadingSuccess;
                 }
                 else
                 {
                     this.CurrentAdsBannerState = AdsLoadingState.loading;
-                    _uniononAdMger.LoadNativeBannerAd();
+                    _unionAdMgr.LoadNativeBannerAd();
                 }
             }
         }
@@ -327,10 +327,10 @@ class UnionAdsProviderForAndroid : IAdsProvider
     /// </summary>
     public void HideBanner()
     {
-        UnionAdMgr _unionAdMger = this.GetUnionAds();
-        if (_unionAdMger != null)
+        UnionAdMgr _unionAdMgr = this.GetUnionAds();
+        if (_unionAdMgr != null)
         {
-            _unionAdMger.HideNativeBannerAd();
+            _unionAdMgr.HideNativeBannerAd();
         }
     }
 
@@ -368,10 +368,10 @@ class UnionAdsProviderForAndroid : IAdsProvider
     public bool IsRewardedVideoReady()
     {
         if (!Application.isMobilePlatform) return true;
-        UnionAdMgr _unionAdMger = this.GetUnionAds();
-        if (_unionAdMger != null)
+        UnionAdMgr _unionAdMgr = this.GetUnionAds();
+        if (_unionAdMgr != null)
         {
-            return _unionAdMger.RewardADReady();
+            return _unionAdMgr.RewardADReady();
         }
         return false;
     }
@@ -381,10 +381,10 @@ class UnionAdsProviderForAndroid : IAdsProvider
     public void ShowBannerAd(BannerPosition position = BannerPosition.None)
     {
 
-        UnionAdMgr _unionAdMger = this.GetUnionAds();
-        if (_unionAdMger != null)
+        UnionAdMgr _unionAdMgr = this.GetUnionAds();
+        if (_unionAdMgr != null)
         {
-            _unionAdMger.ShowNativeBannerAd();
+            _unionAdMgr.ShowNativeBannerAd();
         }
     }
 
@@ -419,10 +419,10 @@ class UnionAdsProviderForAndroid : IAdsProvider
         rewardActon = receiveRewardCallback;
         // Reset so the close log reflects only this showing.
         revicerReward = false;
-        UnionAdMgr _unionAdMger = this.GetUnionAds();
-        if (_unionAdMger != null)
+        UnionAdMgr _unionAdMgr = this.GetUnionAds();
+        if (_unionAdMgr != null)
         {
-            _unionAdMger.ShowRewardAd();
+            _unionAdMgr.ShowRewardAd();
         }
     }
 
@@ -431,10 +431,10 @@ class UnionAdsProviderForAndroid : IAdsProvider
     {
 
         if (!Application.isMobilePlatform) return;
-        UnionAdMgr _unionAdMger = this.GetUnionAds();
-        if (_unionAdMger != null)
+        UnionAdMgr _unionAdMgr = this.GetUnionAds();
+        if (_unionAdMgr != null)
         {
-            _unionAdMger.LoadSplashAd();
+            _unionAdMgr.LoadSplashAd();
         }
     }
 
