@@ -31,11 +31,11 @@ class UnionAdsProviderForAndroid : IAdsProvider
         else if (msg == "onRewarded")//激励视频成功播放达到完成条件
         {
             // The reward is granted on close only when this was set.
-            revicerReward = true;
+            receivedReward = true;
         }
         else if (msg == "onAdClosed")//关闭激励视频，该使用者广告自渲染场景下指用户点击关闭按钮关闭广告
         {
-            Debug.LogError("关闭了 {" + revicerReward.ToString() + "}");
+            Debug.LogError("关闭了 {" + receivedReward + "}");
             // Reset before disposing so the polling loop loads a fresh ad for the next show.
             this.CurrentRewardState = AdsLoadingState.readyLoading;
             UnionAdMgr  _adMgr = this.GetUnionAds();
@@ -46,9 +46,9 @@ class UnionAdsProviderForAndroid : IAdsProvider
 
                 // A video closed before onRewarded grants nothing; a watched one runs the per-call
                 // callback, then the manager-wide rewardAction, as for a paid player.
-                if (revicerReward)
+                if (receivedReward)
                 {
-                    this.rewardActon?.Invoke();
+                    this.receiveRewardCallback?.Invoke();
                   
                 if (this.adsManager.rewardAction!=null)
                 {
@@ -56,8 +56,8 @@ class UnionAdsProviderForAndroid : IAdsProvider
                 }
                 }
             // Cleared after the close so a later close event cannot grant the same reward twice.
-            rewardActon = null;
-            revicerReward = false;
+            receiveRewardCallback = null;
+            receivedReward = false;
 
         }
         else if (msg == "OnVideoError")
@@ -245,8 +245,8 @@ class UnionAdsProviderForAndroid : IAdsProvider
     }
 
 
-    private Action rewardActon;
-    private bool revicerReward;
+    private Action receiveRewardCallback;
+    private bool receivedReward;
 
     #region 旧版的横栏广告对接
     public Action<string> OnBannerAdReady
@@ -416,9 +416,9 @@ class UnionAdsProviderForAndroid : IAdsProvider
         }
 
         // Stored until the close event; a second call before close replaces the earlier callback.
-        rewardActon = receiveRewardCallback;
+        this.receiveRewardCallback = receiveRewardCallback;
         // Reset so the close log reflects only this showing.
-        revicerReward = false;
+        receivedReward = false;
         UnionAdMgr _unionAdMgr = this.GetUnionAds();
         if (_unionAdMgr != null)
         {
