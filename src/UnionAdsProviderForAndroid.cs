@@ -81,12 +81,12 @@ class UnionAdsProviderForAndroid : IAdsProvider
 
         if (msg == "OnFullScreenVideoCached")
         {
-            this.CurrentFullRewardState = AdsLoadingState.loadingSuccess;
+            this.CurrentFullScreenVideoState = AdsLoadingState.loadingSuccess;
  
         }
         else if (msg == "OnFullScreenVideoError")
         {
-            this.CurrentFullRewardState = AdsLoadingState.readyLoading;
+            this.CurrentFullScreenVideoState = AdsLoadingState.readyLoading;
             UnionAdMgr _fullScreenVideoAdMgr = this.GetUnionAds();
             if (_fullScreenVideoAdMgr != null)
             {
@@ -96,7 +96,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
         }
         else if (msg == "onAdClosed")
         {
-            this.CurrentFullRewardState = AdsLoadingState.readyLoading;
+            this.CurrentFullScreenVideoState = AdsLoadingState.readyLoading;
             UnionAdMgr _fullScreenVideoAdMgr = this.GetUnionAds();
             if (_fullScreenVideoAdMgr != null)
             {
@@ -177,7 +177,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
         unionAdMgr.unionAdbannerHandler += this.BannerAdsLoaded;
         // All three states start at readyLoading so the first polling tick begins loading.
         this.CurrentRewardState = AdsLoadingState.readyLoading;
-        this.CurrentFullRewardState = AdsLoadingState.readyLoading;
+        this.CurrentFullScreenVideoState = AdsLoadingState.readyLoading;
         this.CurrentAdsBannerState = AdsLoadingState.readyLoading;
 
         // The splash ad is requested as soon as the SDK is ready.
@@ -224,7 +224,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
     public void FullVideoUpdate()
     {
 
-        if (this.currentFullRewardState == AdsLoadingState.readyLoading)
+        if (this.currentFullScreenVideoState == AdsLoadingState.readyLoading)
         {
             UnionAdMgr _unionAdMgr = this.GetUnionAds();
             if (_unionAdMgr != null)
@@ -232,11 +232,11 @@ class UnionAdsProviderForAndroid : IAdsProvider
 
                 if (_unionAdMgr.FullScreenVideoReady())
                 {
-                    this.currentFullRewardState = AdsLoadingState.loadingSuccess;
+                    this.currentFullScreenVideoState = AdsLoadingState.loadingSuccess;
                 }
                 else
                 {
-                    this.currentFullRewardState = AdsLoadingState.loading;
+                    this.currentFullScreenVideoState = AdsLoadingState.loading;
                     _unionAdMgr.LoadFullScreenVideoAd();
                 }
             }
@@ -267,10 +267,10 @@ class UnionAdsProviderForAndroid : IAdsProvider
 
     #region 该变量作用状态管理广告加载状态(打包旧版本)
     private AdsLoadingState currentRewardState;
-    private AdsLoadingState currentFullRewardState;
+    private AdsLoadingState currentFullScreenVideoState;
     private AdsLoadingState currentAdsBannerState;
 
-    public AdsLoadingState CurrentFullRewardState { get => currentFullRewardState; set => currentFullRewardState = value; }
+    public AdsLoadingState CurrentFullScreenVideoState { get => currentFullScreenVideoState; set => currentFullScreenVideoState = value; }
     public AdsLoadingState CurrentRewardState { get => currentRewardState; set => currentRewardState = value; }
     public AdsLoadingState CurrentAdsBannerState { get => currentAdsBannerState; set => currentAdsBannerState = value; }
     #endregion
