@@ -417,7 +417,7 @@ class UnionAdsProviderForAndroid : IAdsProvider
 
         // Stored until the close event; a second call before close replaces the earlier callback.
         this.receiveRewardCallback = receiveRewardCallback;
-        // Reset so the close log reflects only this showing.
+        // Reset so only this showing's onRewarded grants the reward on close.
         receivedReward = false;
         UnionAdMgr _unionAdMgr = this.GetUnionAds();
         if (_unionAdMgr != null)
